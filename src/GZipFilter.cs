@@ -35,7 +35,7 @@ namespace MimeDex.SaveStorage
     {
       // An odd byte count drops the last byte, since only whole two-byte chars are rebuilt.
       var chars = new char[bytes.Length / sizeof(char)];
-      Buffer.BlockCopy(bytes, 0, chars, 0, bytes.Length);
+      Buffer.BlockCopy(bytes, 0, chars, 0, chars.Length * sizeof(char));
       return new string(chars);
     }
 
