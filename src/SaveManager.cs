@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
@@ -42,9 +43,15 @@ namespace MimeDex.SaveStorage
         TaskCompletionSource<bool> isCompleted = new TaskCompletionSource<bool>();
         SyncContextUtil.UnitySynchronizationContext.Post(_ =>
         {
-          SaveStrategy.Save(output, filename);
-          // If Save throws, this line is skipped and the awaited task never completes.
-          isCompleted.SetResult(true);
+          try
+          {
+            SaveStrategy.Save(output, filename);
+            isCompleted.SetResult(true);
+          }
+          catch (Exception e)
+          {
+            isCompleted.SetException(e);
+          }
         }, null);
         await isCompleted.Task;
       }

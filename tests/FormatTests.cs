@@ -1,3 +1,4 @@
+using MimeDex.SaveStorage.Example;
 using System;
 using System.IO;
 using System.IO.Compression;
