@@ -1,11 +1,12 @@
-// Stand-in for the engine's PlayerPrefs: the strings are kept in memory for the process.
-using System.Collections.Generic;
+// Stand-in for the engine's PlayerPrefs: the strings are kept in memory for the process, safe
+// across threads since the tests run in parallel.
+using System.Collections.Concurrent;
 
 namespace UnityEngine
 {
   public static class PlayerPrefs
   {
-    private static readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+    private static readonly ConcurrentDictionary<string, string> _values = new ConcurrentDictionary<string, string>();
 
     public static void SetString(string key, string value)
     {
@@ -24,7 +25,7 @@ namespace UnityEngine
 
     public static void DeleteKey(string key)
     {
-      _values.Remove(key);
+      _values.TryRemove(key, out _);
     }
 
     public static void Save()
