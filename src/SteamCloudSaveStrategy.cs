@@ -15,7 +15,7 @@ namespace MimeDex.SaveStorage
       Encoding.UTF8.GetBytes(data, 0, data.Length, buffer, 0);
       // A failed write is only logged, and the caller gets no error.
       if (!SteamRemoteStorage.FileWrite(filename, buffer, buffer.Length))
-        Debug.LogError(string.Format("Could not save {0} file on Steam...", (object) filename));
+        Debug.LogError(string.Format("Could not save {0} file on Steam...", filename));
     }
 
     public string Load(string filename)
@@ -24,8 +24,7 @@ namespace MimeDex.SaveStorage
       // decoded, so a short read does not leave trailing zero bytes in the text.
       var buffer = new byte[SteamRemoteStorage.GetFileSize(filename)];
       var length = SteamRemoteStorage.FileRead(filename, buffer, buffer.Length);
-      var result = Encoding.UTF8.GetString(buffer, 0, length);
-      return result;
+      return Encoding.UTF8.GetString(buffer, 0, length);
     }
 
     public void Delete(string filename)
